@@ -382,11 +382,11 @@ namespace WELVIZO
             // Close, the writer is left open.
             StreamWriter fileWriter = new StreamWriter(LogFolerName + LogName, true);
             // The bracketed start time is always written, and the current time is added when
-            // doesIncludeTimeStamp is false.
+            // doesIncludeTimeStamp is true.
             if(doesIncludeTimeStamp)
-                fileWriter.WriteLine(logMessage + logToPrint);
-            else
                 fileWriter.WriteLine(logMessage + logToPrint + "   --   " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+            else
+                fileWriter.WriteLine(logMessage + logToPrint);
 
             fileWriter.Close();
         }

@@ -102,8 +102,8 @@ namespace UnityConsoleLogger.Tests
             Assert.DoesNotContain("<color", text);
             string[] entries = Regex.Split(text, @"(?m)^(?=\[)");
             Assert.Equal(4, entries.Length);
-            Assert.Matches(@"^\[\d+\.\d+\.\d+ :: \d+\.\d+\.\d+:\d+\] General log: with", entries[1]);
-            Assert.Matches(@"^\[[^\]]+\] General log: without", entries[2]);
+            Assert.Matches(@"^\[\d+\.\d+\.\d+ :: \d+\.\d+\.\d+:\d+\] General log: with   --   \d{4}/\d\d/\d\d \d\d:\d\d:\d\d\.\d{3}\r?\n$", entries[1]);
+            Assert.Matches(@"^\[[^\]]+\] General log: without\r?\n$", entries[2]);
             Assert.Matches(@"^\[[^\]]+\] Serious log: broken\r?\n\s+at ", entries[3]);
         }
 
