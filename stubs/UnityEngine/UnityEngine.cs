@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static void Log(object message, Object context)
         {
-            Console.WriteLine(message + " [" + context + "]");
+            Log(message + " [" + context + "]");
         }
 
         public static void LogWarning(object message)
@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public static void LogWarning(object message, Object context)
         {
-            Console.WriteLine("Warning: " + message + " [" + context + "]");
+            LogWarning(message + " [" + context + "]");
         }
 
         public static void LogError(object message)
@@ -45,7 +45,7 @@ namespace UnityEngine
 
         public static void LogError(object message, Object context)
         {
-            Console.WriteLine("Error: " + message + " [" + context + "]");
+            LogError(message + " [" + context + "]");
         }
     }
 
