@@ -233,10 +233,8 @@ namespace WELVIZO
             }
 
             //Print to unity console if the current set verbose level is larger than the message level then it should be printed
-            if ((int)EditorVerboseLevel >= (int)verboseLevel)
+            if ((int)(Application.isEditor ? EditorVerboseLevel : BuildVerboseLevel) >= (int)verboseLevel)
             {
-                // The console filter below uses EditorVerboseLevel even in builds, so
-                // BuildVerboseLevel never limits console output.
                 if (Application.isEditor && EditorEnabled)
                 {
                     // Each branch appends "</color>" to close the tag opened by ErrorPrefix(),
