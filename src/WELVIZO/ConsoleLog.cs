@@ -12,8 +12,8 @@ namespace WELVIZO
     public static class ConsoleLog
     {
         /// <summary>
-        /// Recomputed on every file write, so the value here is only a placeholder until the first
-        /// write.
+        /// The folder is recomputed on every file write; the file name is set on the first write
+        /// and kept for the rest of the run.
         /// </summary>
         static string LogFolerName = "";
         static string LogName = "";
@@ -356,19 +356,19 @@ namespace WELVIZO
         /// <param name="logToPrint">Log to print.</param>
         private static void LogErrorToFile(string logToPrint, bool doesIncludeTimeStamp)
         {
-            // The folder path and file name are rebuilt on every call, and the folder is created
-            // when it is missing.
+            // The folder path is rebuilt on every call, and the folder is created when it is
+            // missing.
             LogFolerName = Application.persistentDataPath + "/Logs/"; //Use the Application.persistentDataPath for accessible android log files
             
             //Find the time before we started playing the game
             float timeSinceLevelLoad = Time.realtimeSinceStartup;
             // Works back from the time since startup to find when the app started, e.g. now
-            // 12:00:10 minus 10 s gives 12:00:00. Every write in one run therefore goes to the
-            // same file, unless the clock rounds across a second boundary.
+            // 12:00:10 minus 10 s gives 12:00:00.
             DateTime startTime = DateTime.Now.AddSeconds(-1 * timeSinceLevelLoad);
 
-            //Set the file name including the date and time
-            LogName = Application.productName + "_" + Application.companyName + "__" + startTime.Day + "-" + startTime.Month + "-" + startTime.Year + "__" + startTime.Hour + "-" + startTime.Minute + "-" + startTime.Second + ".log";
+            //Set the file name including the date and time once, so every write in one run goes to the same file
+            if (LogName == "")
+                LogName = Application.productName + "_" + Application.companyName + "__" + startTime.Day + "-" + startTime.Month + "-" + startTime.Year + "__" + startTime.Hour + "-" + startTime.Minute + "-" + startTime.Second + ".log";
 
             //Create a log message with a timestamp
             string logMessage = "[" + startTime.Year + "." + startTime.Month + "." + startTime.Day + " :: " + startTime.Hour + "." + startTime.Minute + "." + startTime.Second + ":" + startTime.Millisecond + "] ";
