@@ -244,9 +244,9 @@ namespace WELVIZO
                         if (doesIncludeTimeStamp)
                         {
                             if (context != null)
-                                Debug.LogError("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.LogError("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.LogError("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.LogError("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -261,9 +261,9 @@ namespace WELVIZO
                         if(doesIncludeTimeStamp)
                         {
                             if (context != null)
-                                Debug.LogWarning("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.LogWarning("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.LogWarning("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.LogWarning("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -278,9 +278,9 @@ namespace WELVIZO
                         if(doesIncludeTimeStamp)
                         {
                             if (context != null) 
-                                Debug.Log("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.Log("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.Log("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.Log("<color=red>Writing log File From Editor: </color>" + logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -300,9 +300,9 @@ namespace WELVIZO
                         if (doesIncludeTimeStamp)
                         {
                             if (context != null)
-                                Debug.LogError(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.LogError(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.LogError(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.LogError(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -317,9 +317,9 @@ namespace WELVIZO
                         if(doesIncludeTimeStamp)
                         {
                             if (context != null)
-                                Debug.LogWarning(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.LogWarning(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.LogWarning(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.LogWarning(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -334,9 +334,9 @@ namespace WELVIZO
                         if (doesIncludeTimeStamp)
                         {
                             if (context != null)
-                                Debug.Log(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"), context);
+                                Debug.Log(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"), context);
                             else
-                                Debug.Log(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                                Debug.Log(logType.ErrorPrefix() + "</color>" + message + " - " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
                         }
                         else
                         {
@@ -382,7 +382,7 @@ namespace WELVIZO
             // The bracketed start time is always written, and the current time is added when
             // doesIncludeTimeStamp is true.
             if(doesIncludeTimeStamp)
-                fileWriter.WriteLine(logMessage + logToPrint + "   --   " + DateTime.Now.ToString("yyy/MM/dd hh:mm:ss.fff"));
+                fileWriter.WriteLine(logMessage + logToPrint + "   --   " + DateTime.Now.ToString("yyy/MM/dd HH:mm:ss.fff"));
             else
                 fileWriter.WriteLine(logMessage + logToPrint);
 
