@@ -15,7 +15,7 @@ namespace WELVIZO
         /// The folder is recomputed on every file write; the file name is set on the first write
         /// and kept for the rest of the run.
         /// </summary>
-        static string LogFolerName = "";
+        static string LogFolderName = "";
         static string LogName = "";
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace WELVIZO
         {
             // The folder path is rebuilt on every call, and the folder is created when it is
             // missing.
-            LogFolerName = Application.persistentDataPath + "/Logs/"; //Use the Application.persistentDataPath for accessible android log files
+            LogFolderName = Application.persistentDataPath + "/Logs/"; //Use the Application.persistentDataPath for accessible android log files
             
             //Find the time before we started playing the game
             float timeSinceLevelLoad = Time.realtimeSinceStartup;
@@ -374,11 +374,11 @@ namespace WELVIZO
             string logMessage = "[" + startTime.Year + "." + startTime.Month + "." + startTime.Day + " :: " + startTime.Hour + "." + startTime.Minute + "." + startTime.Second + ":" + startTime.Millisecond + "] ";
             
             //Print the log message and write it to the error log file in the unity specific persistentDataPath
-            if (!Directory.Exists(LogFolerName))
-                Directory.CreateDirectory(LogFolerName);
+            if (!Directory.Exists(LogFolderName))
+                Directory.CreateDirectory(LogFolderName);
             // Opens in append mode, so earlier lines are kept. If an exception occurs before
             // Close, the writer is left open.
-            StreamWriter fileWriter = new StreamWriter(LogFolerName + LogName, true);
+            StreamWriter fileWriter = new StreamWriter(LogFolderName + LogName, true);
             // The bracketed start time is always written, and the current time is added when
             // doesIncludeTimeStamp is true.
             if(doesIncludeTimeStamp)
