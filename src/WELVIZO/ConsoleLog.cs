@@ -361,10 +361,10 @@ namespace WELVIZO
             LogFolderName = Application.persistentDataPath + "/Logs/"; //Use the Application.persistentDataPath for accessible android log files
             
             //Find the time before we started playing the game
-            float timeSinceLevelLoad = Time.realtimeSinceStartup;
+            float timeSinceStartup = Time.realtimeSinceStartup;
             // Works back from the time since startup to find when the app started, e.g. now
             // 12:00:10 minus 10 s gives 12:00:00.
-            DateTime startTime = DateTime.Now.AddSeconds(-1 * timeSinceLevelLoad);
+            DateTime startTime = DateTime.Now.AddSeconds(-1 * timeSinceStartup);
 
             //Set the file name including the date and time once, so every write in one run goes to the same file
             if (LogName == "")
