@@ -201,7 +201,7 @@ namespace WELVIZO
             if ((Application.isEditor && EditorEnabled) || !Application.isEditor)
             {
                 // Log to a file if the game is in a build and the build's log level is at least the message level
-                if (!Application.isEditor && (int)BuildVerboseLevel >= (int)verboseLevel)
+                if (!Application.isEditor && BuildVerboseLevel >= verboseLevel)
                 {
                     // In a build, EditorEnabled is ignored and file logging depends only on
                     // BuildVerboseLevel.
@@ -217,7 +217,7 @@ namespace WELVIZO
                     }
                 }
                 // Log To a file if the game is in the editor and the log level is higher than the editor's log level
-                else if(Application.isEditor && (int)EditorVerboseLevel >= (int)verboseLevel)
+                else if(Application.isEditor && EditorVerboseLevel >= verboseLevel)
                 {
                     // In the editor, file output also needs EditorEnabled, which the outer
                     // condition checks.
@@ -233,7 +233,7 @@ namespace WELVIZO
             }
 
             //Print to unity console if the current set verbose level is larger than the message level then it should be printed
-            if ((int)(Application.isEditor ? EditorVerboseLevel : BuildVerboseLevel) >= (int)verboseLevel)
+            if ((Application.isEditor ? EditorVerboseLevel : BuildVerboseLevel) >= verboseLevel)
             {
                 if (Application.isEditor && EditorEnabled)
                 {
